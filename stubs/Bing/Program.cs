@@ -1,5 +1,4 @@
-// Stands in for Bing's image archive. Usage: ARCHIVE PORT. ARCHIVE holds one image a line, newest
-// first: its url path, '|', its copyright text.
+// Stands in for Bing's image archive: serves ARCHIVE (one image a line: url path|copyright) on PORT.
 using System.Xml.Linq;
 
 var images = File.ReadAllLines(args[0]).Select(line => line.Split('|', 2));

@@ -23,7 +23,7 @@ public class Frame
     public bool CanGoBack => back.Count > 0;
     public void GoBack() => Content = back.Pop();
 
-    public bool Navigate(Type pageType, object parameter)
+    public void Navigate(Type pageType, object parameter)
     {
         var page = (Page)Activator.CreateInstance(pageType);
         page.Frame = this;
@@ -31,7 +31,6 @@ public class Frame
         Content = page;
         page.OnNavigatedTo(new(parameter));
         Host.Show(page);
-        return true;
     }
 }
 
@@ -49,6 +48,15 @@ public class SearchBox : FrameworkElement
 {
     public event Action<SearchBox, SearchBoxSuggestionsRequestedEventArgs> SuggestionsRequested;
     public event Action<SearchBox, SearchBoxQuerySubmittedEventArgs> QuerySubmitted;
+
+    internal SearchSuggestionCollection Type(string text)
+    {
+        var args = new SearchBoxSuggestionsRequestedEventArgs(text);
+        SuggestionsRequested?.Invoke(this, args);
+        return args.Request.SearchSuggestionCollection;
+    }
+
+    internal void Search(string text) => QuerySubmitted?.Invoke(this, new(text));
 }
 
 public record SearchBoxQuerySubmittedEventArgs(string QueryText);

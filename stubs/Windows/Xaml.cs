@@ -1,5 +1,4 @@
-// Stand-in for Windows.UI.Xaml and for the host that Windows is: it loads the .xaml files, runs the
-// UI thread, takes the user's actions from standard input and shows the window as lines of text.
+// Stand-in for Windows.UI.Xaml and for the host that Windows is, as the README says.
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -41,7 +40,7 @@ public class Application
     public static void LoadComponent(object component, Uri resourceLocator) => Host.Load((Page)component, resourceLocator);
 }
 
-// The UI thread: runs what is posted to it one at a time, and a line of input while the app awaits nothing.
+// The UI thread: runs what is posted to it, and a line of input while the app awaits nothing.
 class Host : SynchronizationContext
 {
     static readonly BlockingCollection<Action> queue = [];
@@ -53,7 +52,7 @@ class Host : SynchronizationContext
 
     internal static void Run(Action start)
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         SetSynchronizationContext(new Host());
         queue.Add(start);
         for (string line = ""; line != null;)
@@ -67,6 +66,23 @@ class Host : SynchronizationContext
 
     static void Act(string line)
     {
+        var page = (Page)((Frame)Window.Current.Content).Content;
+        var words = line.Split(' ', 2);
+        var text = words.Length > 1 ? words[1] : "";
+        var box = page.Elements.OfType<SearchBox>().FirstOrDefault();
+        if (words[0] == "size")
+        {
+            var size = text.Split(' ').Select(double.Parse).ToArray();
+            Window.Current.Bounds = new(size[0], size[1]);
+            Layout(page);
+        }
+        else if (words[0] == "type") Print("suggestions: " + string.Join(", ", box.Type(text)));
+        else if (words[0] == "search") box.Search(text);
+        else if (words[0] == "click")
+        {
+            var command = page.Elements.OfType<Button>().First(b => b.Name == text).Command;
+            if (command.CanExecute(null)) command.Execute(null); else Print(text + " is disabled");
+        }
     }
 
     internal static void Load(Page page, Uri uri)
@@ -75,7 +91,7 @@ class Host : SynchronizationContext
         Load(page, XDocument.Load(Path.Combine(AppContext.BaseDirectory, uri.AbsolutePath[1..])).Root, page, null);
     }
 
-    // Creates the elements of the types above, sets their names, headers, events and bindings to the page.
+    // Creates the elements of the types above, with their names, headers, events and bindings.
     static void Load(Page page, XElement x, FrameworkElement element, Hub hub)
     {
         foreach (var a in element == null ? [] : x.Attributes())
@@ -108,8 +124,10 @@ class Host : SynchronizationContext
             foreach (var entry in map) Print(entry.Key + " = " + Format(entry.Value));
             map.MapChanged += (m, e) => Print(e.Key + " = " + Format(m[e.Key]));
         }
-        page.Elements.ForEach(e => e.Resize(Window.Current.Bounds));
+        Layout(page);
     }
+
+    static void Layout(Page page) => page.Elements.ForEach(e => e.Resize(Window.Current.Bounds));
 
     static string Format(object value) => value switch
     {
