@@ -64,37 +64,44 @@ namespace Controls02
 
         private async void navigationHelper_LoadState(object sender, LoadStateEventArgs e)
         {
-            using (HttpClient httpClient = new HttpClient())
+            try
             {
-                string resultString = await httpClient.GetStringAsync("http://www.bing.com/HPImageArchive.aspx?format=xml&idx=0&n=15&mkt=en-US");
-
-                XDocument xDoc = XDocument.Parse(resultString);
-
-                GroupContent firstGroup = new GroupContent()
+                using (HttpClient httpClient = new HttpClient())
                 {
+                    string resultString = await httpClient.GetStringAsync("http://www.bing.com/HPImageArchive.aspx?format=xml&idx=0&n=15&mkt=en-US");
+
+                    XDocument xDoc = XDocument.Parse(resultString);
+
+                    GroupContent firstGroup = new GroupContent()
+                    {
                     
-                };
+                    };
 
-                foreach (var xElement in xDoc.Descendants("image").Select(x => new Content()
-                {
-                    Url = "http://www.bing.com/" + x.Element("url").Value,
-                    Title = x.Element("copyright").Value
-                }))
-                {
-                    firstGroup.Add(xElement);
+                    foreach (var xElement in xDoc.Descendants("image").Select(x => new Content()
+                    {
+                        Url = "http://www.bing.com/" + x.Element("url").Value,
+                        Title = x.Element("copyright").Value
+                    }))
+                    {
+                        firstGroup.Add(xElement);
+                    }
+
+                    // The first image is the hero, so the gallery skips it.
+                    DefaultViewModel["FirstImage"] = firstGroup[0];
+                    DefaultViewModel["Images"] = firstGroup.Skip(1);
+                    // Index 5 needs at least six images, or this throws; the featured image also
+                    // appears in the gallery.
+                    DefaultViewModel["FeaturedImage"] = firstGroup[5];
+
+                    // Only sections with a header are listed, so the hero section is left out.
+                    DefaultViewModel["Groups"] = TheHub.Sections.Select(x => x.Header).Where(x => x != null);
+
+                    DefaultViewModel["IsLoading"] = false;
                 }
-
-                // The first image is the hero, so the gallery skips it.
-                DefaultViewModel["FirstImage"] = firstGroup[0];
-                DefaultViewModel["Images"] = firstGroup.Skip(1);
-                // Index 5 needs at least six images, or this throws; the featured image also
-                // appears in the gallery.
-                DefaultViewModel["FeaturedImage"] = firstGroup[5];
-
-                // Only sections with a header are listed, so the hero section is left out.
-                DefaultViewModel["Groups"] = TheHub.Sections.Select(x => x.Header).Where(x => x != null);
-
-                DefaultViewModel["IsLoading"] = false;
+            }
+            catch (Exception ex)
+            {
+                await new Windows.UI.Popups.MessageDialog(ex.Message).ShowAsync();
             }
         }
 

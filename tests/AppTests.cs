@@ -19,6 +19,7 @@ public class AppTests
         using var bing = Start("stubs/Bing", "Bing.dll", null, archive, "0");
         string line;
         while (!(line = bing.StandardOutput.ReadLine()).Contains("listening on: ")) { }
+        if (images == 0) bing.Kill(); // the archive is offline
         using var app = Start("src", "Controls02.dll", line.Split(": ")[1]);
         app.StandardInput.Write(string.Join("\n", input));
         app.StandardInput.Close();
@@ -39,11 +40,12 @@ public class AppTests
     }
 
     [Fact]
-    public void TooFewImagesLeaveTheRingSpinning()
+    public void LoadFailuresShowADialogAndLeaveTheRingSpinning()
     {
         var output = Run(5);
-        Assert.StartsWith("unhandled: Index was out of range.", output[^1]);
+        Assert.StartsWith("dialog: Index was out of range.", output[^1]);
         Assert.DoesNotContain("IsLoading = False", output);
+        Assert.StartsWith("dialog: Connection refused", Run(0)[^1]);
     }
 
     // The actions below come after the eight lines of the launch and load.

@@ -22,7 +22,7 @@ namespace Controls02.Common
         {
             if (this.LoadState != null)
             {
-                this.LoadState(this, new LoadStateEventArgs { NavigationParameter = e.Parameter });
+                this.LoadState(this, new LoadStateEventArgs());
             }
         }
 
@@ -34,6 +34,5 @@ namespace Controls02.Common
 
     public class LoadStateEventArgs : EventArgs
     {
-        public object NavigationParameter { get; set; }
     }
 }

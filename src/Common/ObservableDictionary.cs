@@ -11,7 +11,6 @@ namespace Controls02.Common
     {
         private class ChangedEventArgs : IMapChangedEventArgs<string>
         {
-            public CollectionChange CollectionChange { get; set; }
             public string Key { get; set; }
         }
 
@@ -22,11 +21,10 @@ namespace Controls02.Common
             get { return base[key]; }
             set
             {
-                var change = this.ContainsKey(key) ? CollectionChange.ItemChanged : CollectionChange.ItemInserted;
                 base[key] = value;
                 if (this.MapChanged != null)
                 {
-                    this.MapChanged(this, new ChangedEventArgs { CollectionChange = change, Key = key });
+                    this.MapChanged(this, new ChangedEventArgs { Key = key });
                 }
             }
         }

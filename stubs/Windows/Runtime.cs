@@ -19,8 +19,7 @@ namespace Windows.UI.Popups
 
 namespace Windows.Foundation.Collections
 {
-    public enum CollectionChange { ItemInserted, ItemChanged }
-    public interface IMapChangedEventArgs<K> { CollectionChange CollectionChange { get; } K Key { get; } }
+    public interface IMapChangedEventArgs<K> { K Key { get; } }
     public delegate void MapChangedEventHandler<K, V>(IObservableMap<K, V> sender, IMapChangedEventArgs<K> @event);
     public interface IObservableMap<K, V> : IDictionary<K, V> { event MapChangedEventHandler<K, V> MapChanged; }
 }
