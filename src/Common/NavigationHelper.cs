@@ -22,7 +22,7 @@ namespace Controls02.Common
         {
             if (this.LoadState != null)
             {
-                this.LoadState(this, new LoadStateEventArgs());
+                this.LoadState(this, new LoadStateEventArgs { NavigationParameter = e.Parameter });
             }
         }
 
@@ -34,5 +34,6 @@ namespace Controls02.Common
 
     public class LoadStateEventArgs : EventArgs
     {
+        public object NavigationParameter { get; set; }
     }
 }

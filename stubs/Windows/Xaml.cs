@@ -91,7 +91,7 @@ class Host : SynchronizationContext
         Load(page, XDocument.Load(Path.Combine(AppContext.BaseDirectory, uri.AbsolutePath[1..])).Root, page, null);
     }
 
-    // Creates the elements of the types above, with their names, headers, events and bindings.
+    // Creates the elements, with their names, headers, events and bindings.
     static void Load(Page page, XElement x, FrameworkElement element, Hub hub)
     {
         foreach (var a in element == null ? [] : x.Attributes())
