@@ -77,13 +77,13 @@ namespace Controls02
                     
                     };
 
-                    foreach (var xElement in xDoc.Descendants("image").Select(x => new Content()
+                    foreach (var content in xDoc.Descendants("image").Select(x => new Content()
                     {
                         Url = "http://www.bing.com/" + x.Element("url").Value,
                         Title = x.Element("copyright").Value
                     }))
                     {
-                        firstGroup.Add(xElement);
+                        firstGroup.Add(content);
                     }
 
                     // The first image is the hero, so the gallery skips it.
