@@ -72,10 +72,7 @@ namespace Controls02
 
                     XDocument xDoc = XDocument.Parse(resultString);
 
-                    GroupContent firstGroup = new GroupContent()
-                    {
-                    
-                    };
+                    GroupContent firstGroup = new GroupContent();
 
                     foreach (var content in xDoc.Descendants("image").Select(x => new Content()
                     {
